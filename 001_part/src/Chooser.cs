@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or behaviour, so attaching it changes nothing at runtime.
+/// </summary>
+public class Chooser : MonoBehaviour {
+}

@@ -1,0 +1,68 @@
+namespace SelraRex
+{	
+	/// <summary>
+	/// Resolution type.
+	/// </summary>
+	public class ResolutionType {
+		public const int DEFAULT_WIDTH = 1024;
+		public const int DEFAULT_HEIGHT = 768;
+		protected int _width;
+		protected int _height;
+		/// <summary>
+		/// Duplicates the default constants; the two must be kept in step by hand.
+		/// </summary>
+		protected static ResolutionType _defaultResolution = new ResolutionType(1024, 768);
+		
+		/// <summary>
+		/// Initializes a new instance of the <see cref="SelraRex.ResolutionType"/> class.
+		/// </summary>
+		/// <param name='width'>
+		/// Width.
+		/// </param>
+		/// <param name='height'>
+		/// Height.
+		/// </param>
+		public ResolutionType (int width, int height)
+		{
+			_width = width;
+			_height = height;
+		}
+		
+		/// <summary>
+		/// Gets the width.
+		/// </summary>
+		/// <value>
+		/// The width.
+		/// </value>
+		public int width {
+			get { 
+				return _width;
+			}			
+		}
+		
+		
+		/// <summary>
+		/// Gets the height.
+		/// </summary>
+		/// <value>
+		/// The height.
+		/// </value>
+		public int height {
+			get {
+				return _height;
+			}
+		}
+		
+		/// <summary>
+		/// Gets the default resolution.
+		/// </summary>
+		/// <value>
+		/// The default resolution.
+		/// </value>
+		public static ResolutionType DefaultResolution {
+			get {				
+				return _defaultResolution;
+			}
+		}
+	}
+}
