@@ -3,7 +3,7 @@ using SelraRex;
 
 public class InstrumentBehaviorDPad : InstrumentBehavior {
 	protected InstrumentBehaviorDPadEventImplementation _states = 
-			new InstrumentBehaviorDPadEventImplementation(InstrumentBehaviorDPadRotation.CLOCKWISE_0);
+			new InstrumentBehaviorDPadEventImplementation(InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate0);
 
 	/// <summary>
 	/// Momentary events fire only when the input changed; continuous events fire every connected
@@ -42,19 +42,19 @@ public class InstrumentBehaviorDPad : InstrumentBehavior {
 			_states.Rotation = value;
 			
 			switch (value) {
-				case InstrumentBehaviorDPadRotation.CLOCKWISE_0:
+				case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate0:
 					behavior.PlayAnim("0");
 					break;
 				
-				case InstrumentBehaviorDPadRotation.CLOCKWISE_90:
+				case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate90:
 					behavior.PlayAnim("90");
 					break;
 				
-				case InstrumentBehaviorDPadRotation.CLOCKWISE_180:
+				case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate180:
 					behavior.PlayAnim("180");
 					break;
 				
-				case InstrumentBehaviorDPadRotation.CLOCKWISE_270:
+				case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate270:
 					behavior.PlayAnim("270");
 					break;
 			}

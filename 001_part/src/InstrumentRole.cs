@@ -51,37 +51,37 @@ public class InstrumentRole : UIScrollList
                     // Behavior types without a case leave prefab null and are skipped without
                     // creating an item.
                     switch (behavior_meta.Type) {
-                        case InstrumentBehaviorType.DPadRotate0:
-                        case InstrumentBehaviorType.DPadRotate90:
-                        case InstrumentBehaviorType.DPadRotate180:
-                        case InstrumentBehaviorType.DPadRotate270:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_0:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_90:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_180:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_270:
                             prefab = Instrument_Behavior_Dpad_Prefab;
                             break;
-                        case InstrumentBehaviorType.Drumstick:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK:
                             prefab = Instrument_Behavior_Drumstick_Prefab;
                             break;
-                        case InstrumentBehaviorType.Knob:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_KNOB:
                             prefab = Instrument_Behavior_Knob_Prefab;
                             break;
-                        case InstrumentBehaviorType.OneTwoDefined:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_ONE_TWO:
                             prefab = Instrument_Behavior_One_Two_Prefab;
                             break;
-                        case InstrumentBehaviorType.PlusMinusDefined:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PLUS_MINUS:
                             prefab = Instrument_Behavior_Plus_Minus_Prefab;
                             break;
-                        case InstrumentBehaviorType.PushButtons:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PUSH_BUTTONS:
                             prefab = Instrument_Behavior_Push_Buttons_Prefab;
                             break;
-                        case InstrumentBehaviorType.GyroscopePointer:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_GYRO_POINTER:
                             prefab = Instrument_Behavior_Gyro_Pointer_Prefab;
                             break;
-                        case InstrumentBehaviorType.AccelerometerDefined:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_LINEAR_ACCELEROMETER:
                             prefab = Instrument_Behavior_Accelerometer_Prefab;
                             break;
-                        case InstrumentBehaviorType.InfraredPointer:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_POINTER:
                             prefab = Instrument_Behavior_Pointer_Prefab;
                             break;
-                        case InstrumentBehaviorType.CustomWiimote:
+                        case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_CUSTOM_WIIMOTE:
                             prefab = Instrument_Behavior_Custom_Wiimote_Prefab;
                             break;
                     }
@@ -114,21 +114,21 @@ public class InstrumentRole : UIScrollList
                         // creation; each cast holds because these types only map to the DPad
                         // prefab.
                         switch (behavior_meta.Type) {
-                            case InstrumentBehaviorType.DPadRotate0:
+                            case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_0:
                                 InstrumentBehaviorDPad dpad_b_0 = (InstrumentBehaviorDPad)behavior;
-                                dpad_b_0.Rotation = InstrumentBehaviorDPadRotation.Rotate0;
+                                dpad_b_0.Rotation = InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate0;
                                 break;
-                            case InstrumentBehaviorType.DPadRotate90:
+                            case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_90:
                                 InstrumentBehaviorDPad dpad_b_90 = (InstrumentBehaviorDPad)behavior;
-                                dpad_b_90.Rotation = InstrumentBehaviorDPadRotation.Rotate90;
+                                dpad_b_90.Rotation = InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate90;
                                 break;
-                            case InstrumentBehaviorType.DPadRotate180:
+                            case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_180:
                                 InstrumentBehaviorDPad dpad_b_180 = (InstrumentBehaviorDPad)behavior;
-                                dpad_b_180.Rotation = InstrumentBehaviorDPadRotation.Rotate180;
+                                dpad_b_180.Rotation = InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate180;
                                 break;
-                            case InstrumentBehaviorType.DPadRotate270:
+                            case InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_270:
                                 InstrumentBehaviorDPad dpad_b_270 = (InstrumentBehaviorDPad)behavior;
-                                dpad_b_270.Rotation = InstrumentBehaviorDPadRotation.Rotate270;
+                                dpad_b_270.Rotation = InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate270;
                                 break;
                         }
                     }

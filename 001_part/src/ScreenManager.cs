@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using SelraRex;
 
@@ -27,7 +26,7 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
   protected Vector3 maximumPreviewCanvasDimensions;
   private Camera _currentSceneCamera = null;
   protected RenderTexture renderTexture = null;
-  protected SyphonServerTexture syphon = null;
+  protected SyphonFrame syphon = null;
   
   protected ResolutionType _screenResolution;
   protected ResolutionType _resolution;
@@ -225,7 +224,7 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
         if(_currentSceneCamera != null)
         {
           _currentSceneCamera.targetTexture = null;
-          syphon = _currentSceneCamera.gameObject.GetComponent<SyphonServerTexture>();
+          syphon = _currentSceneCamera.gameObject.GetComponent<SyphonFrame>();
           if(syphon != null)
           {
             GameObject.DestroyImmediate(syphon);
@@ -242,9 +241,9 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
           
           // If the new camera already has a Syphon component, the syphon field is left as it was
           // after the old camera was cleared.
-          if(_currentSceneCamera.gameObject.GetComponent<SyphonServerTexture>() == null)
+          if(_currentSceneCamera.gameObject.GetComponent<SyphonFrame>() == null)
           {
-            syphon = _currentSceneCamera.gameObject.AddComponent<SyphonServerTexture>();
+            syphon = _currentSceneCamera.gameObject.AddComponent<SyphonFrame>();
             syphon.material = dalleliaCameraMaterial;
             syphon.fade = 1.0f;
             // Sized from the render texture just assigned, so Syphon output matches the camera

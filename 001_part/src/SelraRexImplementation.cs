@@ -115,16 +115,16 @@ public class InstrumentBehaviorDPadEventImplementation : InstrumentBehaviorDPadE
         // The mapping here must match Set for each rotation, or a change is reported every frame
         // or never.
         switch (_rotation) {
-        case InstrumentBehaviorDPadRotation.Rotate0:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate0:
             if (remote.Down != _down || remote.Up != _up || remote.Left != _left || remote.Right != _right) return true;
             break;
-        case InstrumentBehaviorDPadRotation.Rotate90:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate90:
             if (remote.Down != _left || remote.Up != _right || remote.Left != _up || remote.Right != _down) return true;
             break;
-        case InstrumentBehaviorDPadRotation.Rotate180:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate180:
             if (remote.Down != _up || remote.Up != _down || remote.Left != _right || remote.Right != _left) return true;
             break;
-        case InstrumentBehaviorDPadRotation.Rotate270:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate270:
             if (remote.Down != _right|| remote.Up != _left || remote.Left != _down || remote.Right != _up) return true;
             break;
         }
@@ -133,7 +133,7 @@ public class InstrumentBehaviorDPadEventImplementation : InstrumentBehaviorDPadE
 
     public void Set(WiiRemote remote) {
         switch (_rotation) {
-        case InstrumentBehaviorDPadRotation.Rotate0:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate0:
             _down = remote.Down;
             _up = remote.Up;
             _left = remote.Left;
@@ -141,19 +141,19 @@ public class InstrumentBehaviorDPadEventImplementation : InstrumentBehaviorDPadE
             break;
         // At 90 degrees the remote's Down becomes Left, Up becomes Right, Left becomes Up and
         // Right becomes Down.
-        case InstrumentBehaviorDPadRotation.Rotate90:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate90:
             _left = remote.Down;
             _right = remote.Up;
             _up = remote.Left;
             _down = remote.Right;
             break;
-        case InstrumentBehaviorDPadRotation.Rotate180:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate180:
             _up = remote.Down;
             _down = remote.Up;
             _right = remote.Left;
             _left = remote.Right;
             break;
-        case InstrumentBehaviorDPadRotation.Rotate270:
+        case InstrumentBehaviorDPadRotation.InstrumentBehaviorDPadRotate270:
             _right = remote.Down;
             _left = remote.Up;
             _down = remote.Left;

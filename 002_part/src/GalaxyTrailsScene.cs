@@ -175,25 +175,25 @@ public class GalaxyTrailsScene : DalleliaScene
             InstrumentRoleMeta rhythm1RoleMeta = new InstrumentRoleMeta("Rhythm Role 1");
             // RoleActors must hold at least seven textures, as indices 0 to 6 are read; index 0 is
             // used twice for two behaviours of one role.
-            rhythm1RoleMeta.AddBehavior(RoleActors[6], InstrumentBehaviorType.All);
-            rhythm1RoleMeta.AddBehavior(RoleActors[0], InstrumentBehaviorType.MelodyDuration);
-            rhythm1RoleMeta.AddBehavior(RoleActors[0], InstrumentBehaviorType.NoteOnset);
+            rhythm1RoleMeta.AddBehavior(RoleActors[6], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_GYRO_POINTER);
+            rhythm1RoleMeta.AddBehavior(RoleActors[0], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK);
+            rhythm1RoleMeta.AddBehavior(RoleActors[0], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PUSH_BUTTONS);
             roles.Add(rhythm1RoleMeta);
             
             InstrumentRoleMeta rhythm2RoleMeta = new InstrumentRoleMeta("Rhythm Role 2");
-            rhythm2RoleMeta.AddBehavior(RoleActors[5], InstrumentBehaviorType.MelodyDuration);
-            rhythm2RoleMeta.AddBehavior(RoleActors[1], InstrumentBehaviorType.NoteOnset);
+            rhythm2RoleMeta.AddBehavior(RoleActors[5], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK);
+            rhythm2RoleMeta.AddBehavior(RoleActors[1], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PUSH_BUTTONS);
             roles.Add(rhythm2RoleMeta);
 
             // Role names come from the orbit and particle components, so those components must be
             // assigned before Roles is read.
             InstrumentRoleMeta orbitRoleMeta = new InstrumentRoleMeta(orbit.CAMERA_ORBIT_ROLE);
-            orbitRoleMeta.AddBehavior(RoleActors[2], InstrumentBehaviorType.KeyRoot);
-            orbitRoleMeta.AddBehavior(RoleActors[3], InstrumentBehaviorType.Brightness);
+            orbitRoleMeta.AddBehavior(RoleActors[2], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_0);
+            orbitRoleMeta.AddBehavior(RoleActors[3], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PLUS_MINUS);
             roles.Add(orbitRoleMeta);
 
             InstrumentRoleMeta exprParticleRoleMeta = new InstrumentRoleMeta(exprParticles.EXPRESSIVE_PARTICLE_ROLE);
-            exprParticleRoleMeta.AddBehavior(RoleActors[4], InstrumentBehaviorType.MelodyDuration);
+            exprParticleRoleMeta.AddBehavior(RoleActors[4], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK);
             roles.Add(exprParticleRoleMeta);
 
             return roles;

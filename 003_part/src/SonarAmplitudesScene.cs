@@ -268,18 +268,18 @@ public class SonarAmplitudesScene : DalleliaScene {
 		ArrayList list = new ArrayList();
 				
 		InstrumentRoleMeta a = new InstrumentRoleMeta(front2Beat.RHYTHM_ROLE);
-		a.AddBehavior(RoleActors[0], InstrumentBehaviorType.momentary);
-		a.AddBehavior(RoleActors[0], InstrumentBehaviorType.continuous);
+		a.AddBehavior(RoleActors[0], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PUSH_BUTTONS);
+		a.AddBehavior(RoleActors[0], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK);
 		list.Add(a);
 		
 		InstrumentRoleMeta b = new InstrumentRoleMeta(frontBeat.RHYTHM_ROLE);
-		b.AddBehavior(RoleActors[1], InstrumentBehaviorType.momentary);
-		b.AddBehavior(RoleActors[1], InstrumentBehaviorType.continuous);
+		b.AddBehavior(RoleActors[1], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PUSH_BUTTONS);
+		b.AddBehavior(RoleActors[1], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DRUMSTICK);
 		list.Add(b);
 		
 		InstrumentRoleMeta c = new InstrumentRoleMeta(cameraPan.CAMERA_ROLE);
-		c.AddBehavior(RoleActors[2], InstrumentBehaviorType.dpad);
-		c.AddBehavior(RoleActors[3], InstrumentBehaviorType.plusMinus);
+		c.AddBehavior(RoleActors[2], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_DPAD_0);
+		c.AddBehavior(RoleActors[3], InstrumentBehaviorType.INSTRUMENT_BEHAVIOR_PLUS_MINUS);
 		list.Add(c);
 		
 		return list;
