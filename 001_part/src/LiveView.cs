@@ -44,5 +44,6 @@ public class LiveView : MonoBehaviour
 	}
 	
 	public void ToggleFullScreen() {
+		Screen.fullScreen = !Screen.fullScreen;
 	}
 }
