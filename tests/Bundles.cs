@@ -80,6 +80,42 @@ static class Bundles
 		return root;
 	}
 
+	public static GameObject GalaxyTrails()
+	{
+		GameObject root = Root("Galaxy Trails", "GalaxyTrails.dll", "GalaxyTrailsLoader");
+		GameObject camera = Child(root, "Camera");
+		camera.AddComponent<Camera>();
+		camera.transform.localPosition = new Vector3(0f, 0f, -10f);
+		GameObject mover = Child(root, "Trail Mover");
+		GameObject trail = Rendered<TrailRenderer>(mover, "Trail", new Color(1f, 1f, 1f, 0.5f));
+		GameObject particles = Rendered<ParticleRenderer>(root, "Expressive Particles", new Color(1f, 1f, 0f, 0.25f));
+		particles.AddComponent<ParticleAnimator>();
+		GameObject background = Child(root, "Background");
+		Material backdrop = new Material(Shader.Find("Background"));
+		backdrop.SetColor("_Color", new Color(0f, 0f, 0f, 1f));
+		background.AddComponent<MeshRenderer>().sharedMaterial = backdrop;
+		GameObject[] objects = new GameObject[22];
+		objects[0] = root;
+		objects[1] = objects[2] = objects[5] = objects[7] = objects[11] = objects[17] = objects[18] = objects[19] = objects[21] = camera;
+		objects[3] = background;
+		objects[4] = trail;
+		objects[6] = objects[13] = particles;
+		objects[8] = Child(root, "Spawner");
+		objects[9] = objects[14] = Child(root, "Noise");
+		objects[10] = Child(root, "Trails");
+		objects[12] = objects[16] = Child(root, "Pointer");
+		objects[15] = mover;
+		objects[20] = Child(root, "Orbit Target");
+		UnityEngine.Object[] generic = new UnityEngine.Object[21];
+		for (int i = 0; i < 9; i++) generic[i] = Blank();
+		generic[9] = trail;
+		for (int i = 10; i < 21; i++) generic[i] = Shader.Find("Effect " + i);
+		DalleliaSceneBundle bundle = root.GetComponent<DalleliaSceneBundle>();
+		bundle.GameObjects = objects;
+		bundle.GenericObjects = generic;
+		return root;
+	}
+
 	/// <summary>What the program does with a bundle once its signature has verified.</summary>
 	public static DalleliaScene Load(GameObject root)
 	{

@@ -31,6 +31,7 @@ public class ProgramTests
 	[Fact]
 	public void SavedPreferencesSizeTheOutput()
 	{
+		Assert.Same(Engine, EngineInstance.engine);
 		PlayerPrefs.SetInt("Resolution/ScreenWidth", 1280);
 		PlayerPrefs.SetInt("Resolution/ScreenHeight", 720);
 		PlayerPrefs.SetInt("Resolution/NumberOfScreensWide", 2);

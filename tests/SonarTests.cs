@@ -85,8 +85,6 @@ public class SonarTests
 		DalleliaScene scene = Bundles.Load(Bundles.SonarAmplitudes());
 		Component blur = scene.sceneCamera.GetComponent(scene.GetType().Assembly.GetType("BlurEffect"));
 		UISlider slider = Control<FloatRangeGUI>("Blur Amount")._slider;
-		App.Slide(slider, 0f);
-		Assert.False(((Behaviour)blur).enabled);
 		var bands = new Dictionary<float, int> { { 0.5f, 2 }, { 0.8f, 3 }, { 1.0f, 4 }, { 1.1f, 5 } };
 		foreach (KeyValuePair<float, int> band in bands)
 		{
@@ -95,6 +93,9 @@ public class SonarTests
 			Assert.Equal(band.Value, (int)App.Get(blur, "iterations"));
 			Assert.Equal(band.Key, Bundles.Float(blur, "blurSpread"), 4);
 		}
+		App.Slide(slider, 0f);
+		Assert.False(((Behaviour)blur).enabled);
+		Assert.Equal(0, (int)App.Get(blur, "iterations"));
 	}
 
 	[Fact]

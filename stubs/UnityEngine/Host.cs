@@ -17,7 +17,7 @@ namespace UnityEngine
 		static List<Object> doomed = new List<Object>();
 		static List<Invocation> invocations = new List<Invocation>();
 		static List<Routine> routines = new List<Routine>();
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static bool loadingLevel, quitCancelled;
 		internal static int frameCount;
 
@@ -132,14 +132,13 @@ namespace UnityEngine
 
 		static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
 			MethodInfo m;
-			if (!methods.TryGetValue(key, out m))
+			if (!methods.TryGetValue((type, name), out m))
 			{
 				for (Type t = type; t != null && m == null; t = t.BaseType)
 					m = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 						.FirstOrDefault(x => x.Name == name);
-				methods[key] = m;
+				methods[(type, name)] = m;
 			}
 			return m;
 		}
