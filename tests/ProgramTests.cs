@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -167,6 +168,63 @@ public class ProgramTests
 	}
 
 	[Fact]
+	public void ThePanelsShowWhenTheirButtonsArePressed()
+	{
+		ResolutionSelectionPanel resolution = App.Find<ResolutionSelectionPanel>();
+		Assert.False(resolution.IsShowing);
+		App.Tap(App.All<UIButton>(resolution.transform).First(b => b.methodToInvoke == "ShowSelection"));
+		Assert.True(resolution.IsShowing);
+
+		ExpandCollapseButton expand = App.Find<ExpandCollapseButton>();
+		App.Tap(expand.expandedButton);
+		Assert.True(expand.panel.IsShowing);
+		Assert.True(expand.expandedButton.IsHidden());
+		App.Tap(expand.collapsedButton);
+		Assert.False(expand.panel.IsShowing);
+		Assert.False(expand.expandedButton.IsHidden());
+	}
+
+	class Scene : SceneInterface
+	{
+		public ArrayList parameters = new ArrayList();
+		public string Name { get { return "Test Scene"; } }
+		public string Description { get { return ""; } }
+		public ArrayList Parameters { get { return parameters; } }
+		public ArrayList Shots { get { return new ArrayList(); } }
+		public ArrayList Roles { get { return new ArrayList(); } }
+	}
+
+	[Fact]
+	public void EachKindOfParameterGetsItsControl()
+	{
+		Scene scene = new Scene();
+		EnumConfigurationParameter choice = new EnumConfigurationParameter("Choice", "one");
+		foreach (string option in new[] { "one", "two", "three" }) choice.AddOption(option);
+		BoolConfigurationParameter flag = new BoolConfigurationParameter("Flag", false);
+		scene.parameters.AddRange(new ConfigurationParameter[] { flag, choice, new StringConfigurationParameter("Text", "words"),
+			new AngleConfigurationParameter("Angle", 90f), new HiddenStringConfigurationParameter("Hidden", "kept") });
+		Scenes.registerScene(scene);
+		UIScrollList controls = App.Find<ConfigurationArea>().parameterList;
+		Assert.Equal(4, controls.Count);
+		Assert.Equal("words", ((StringGUI)controls.GetItem(2))._field.Text);
+		Assert.Equal(0.25f, ((FloatRangeGUI)controls.GetItem(3))._slider.Value);
+
+		BoolGUIComponent toggle = (BoolGUIComponent)controls.GetItem(0);
+		App.Tap(toggle.offButton);
+		Assert.True(flag.isTrue());
+		Assert.False(toggle.onButton.IsHidden());
+		Assert.Equal("true", Engine.library.GetConfigurationParameter("Test Scene", "Flag"));
+
+		EnumGUIComponent radio = (EnumGUIComponent)controls.GetItem(1);
+		Assert.Equal(new[] { "one", "two", "three", null }, radio.enumRadioButtons.Select(b => b.Choice));
+		App.Tap(radio.enumRadioButtons[1].OffButton);
+		Assert.Equal("two", choice.choice);
+		Assert.Equal(new[] { false, true, false, false }, radio.enumRadioButtons.Select(b => b.Selected));
+		Assert.Equal("two", Engine.library.GetConfigurationParameter("Test Scene", "Choice"));
+		App.PickLibraryScene("Old");
+	}
+
+	[Fact]
 	public void TheDisplaysButtonCyclesOneTwoThreeScreensWide()
 	{
 		NumberOfDisplaysButton button = App.Find<NumberOfDisplaysButton>();
@@ -239,6 +297,13 @@ public class ProgramTests
 		Assert.Null(App.Get(license, "popupMessage"));
 		Assert.False(license.isRegistered);
 
+		// The register button begins activation too.
+		App.CloseDialog();
+		App.Tap(App.Find<RegisterButton>());
+		Assert.Contains("fingerprint", App.Dialog.UILabel.Text);
+		App.Tap(App.Dialog.UIButtonLeft);
+		Assert.Null(App.Dialog);
+
 		// The next start does not welcome again; a licence file that does not verify keeps demo mode.
 		Assert.Null(App.Get(NewLicenseManager(), "popupMessage"));
 		File.WriteAllText(Path.Combine(Host.dataPath, "License", "license.dat"),
@@ -280,6 +345,41 @@ public class ProgramTests
 		Assert.Equal("Not Connected", slot._bluetoothGUI.GetCurAnim().name);
 		Assert.True(slot._batteryGUI.IsHidden());
 		foreach (InstrumentRole list in roles.roleGUIs) list.remote = null;
+	}
+
+	[Fact]
+	public void RemoteStatesBecomeEventsByTheBehaviorsRules()
+	{
+		App.Remotes("5 00:00:00:00:00:05 Down 1.6 0 0 0 0 0 0.5");
+		WiiRemote remote = new WiiRemote(5);
+		App.Frames(1);
+		Assert.True(remote.UpdateStates());
+		var seen = new Dictionary<InstrumentBehaviorDPadRotation, string>();
+		foreach (InstrumentBehaviorDPadRotation rotation in System.Enum.GetValues(typeof(InstrumentBehaviorDPadRotation)))
+		{
+			InstrumentBehaviorDPadEventImplementation dpad = new InstrumentBehaviorDPadEventImplementation(rotation);
+			dpad.Rotation = rotation;
+			Assert.True(dpad.IsDifferent(remote));
+			dpad.Set(remote);
+			Assert.False(dpad.IsDifferent(remote));
+			seen[rotation] = dpad.Down ? "Down" : dpad.Left ? "Left" : dpad.Up ? "Up" : "Right";
+		}
+		Assert.Equal(new[] { "Down", "Left", "Up", "Right" }, seen.Values);
+
+		// A drumstick is hit past a fifth of the acceleration's length of 0.33.
+		InstrumentBehaviorDrumstickEventImplementation drumstick = new InstrumentBehaviorDrumstickEventImplementation();
+		Assert.False(drumstick.IsDifferent(remote));
+		App.Remotes("5 00:00:00:00:00:05 A 1.7 0 0 0 0 0 0.5");
+		App.Frames(1);
+		remote.UpdateStates();
+		Assert.True(drumstick.IsDifferent(remote));
+		drumstick.Set(remote);
+		Assert.True(drumstick.Active);
+		Assert.Equal(0.34f, drumstick.Magnitude, 4);
+		InstrumentBehaviorPushButtonsEventImplementation push = new InstrumentBehaviorPushButtonsEventImplementation();
+		push.Set(remote);
+		Assert.True(push.Pushed);
+		App.Remotes();
 	}
 
 	[Fact]

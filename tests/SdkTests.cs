@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SelraRex;
 using UnityEngine;
 using Xunit;
@@ -91,6 +92,26 @@ public class SdkTests
 		Assert.Equal(new Vector3(2f, 2f, 2f), placement.Scale);
 		Assert.Equal(p.value, p.defaultValue);
 		Object.DestroyImmediate(parent);
+	}
+
+	[Fact]
+	public void ShotsWithoutALabelAreUntitled()
+	{
+		DalleliaScene scene = Host.Asset("scene").AddComponent<DalleliaScene>();
+		scene.snapshots = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+		scene.snapshot_labels = new[] { "first", "second" };
+		Assert.Equal(new[] { "first", "second", "untitled" }, scene.Shots.Cast<Snapshot>().Select(s => s.id));
+		Assert.Same(scene.snapshots[2], ((Snapshot)scene.Shots[2]).image);
+	}
+
+	[Fact]
+	public void ABundleWithoutItsAssemblyOrLoaderLoadsNothing()
+	{
+		DalleliaSceneBundle bundle = Host.Asset("bundle").AddComponent<DalleliaSceneBundle>();
+		Assert.Contains("No Assembly was packaged", App.Log(bundle.InitializeFromAssetBundle));
+		bundle.AssemblyBytes = Bundles.SonarAmplitudes().GetComponent<DalleliaSceneBundle>().AssemblyBytes;
+		bundle.LoaderTypeName = "NoSuchLoader";
+		Assert.Contains("Could not find NoSuchLoader type inside of Assembly!", App.Log(bundle.InitializeFromAssetBundle));
 	}
 
 	[Fact]
