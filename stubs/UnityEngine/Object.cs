@@ -29,14 +29,10 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string _name = "";
-		static int lastID;
-		[NonSerialized] int id = ++lastID;
 
 		public HideFlags hideFlags;
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-
-		public int GetInstanceID() { return id; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -91,7 +87,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		// Live objects take part in frames; an asset root and everything under it does not.
 		internal bool live { get { return !destroyed && !transform.root.gameObject.asset; } }
@@ -197,7 +192,6 @@ namespace UnityEngine
 
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 
 		Vector3 lossyScale

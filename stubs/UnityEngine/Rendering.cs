@@ -80,12 +80,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer {}
 	public class ParticleRenderer : Renderer {}
 
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5f;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
-	}
+	public class TrailRenderer : Renderer {}
 
 	public class ParticleAnimator : Component
 	{
@@ -129,7 +124,6 @@ namespace UnityEngine
 
 		public Color GetColor(string propertyName) { return Get<Color>(propertyName); }
 		public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }
-		public float GetFloat(string propertyName) { return Get<float>(propertyName); }
 		public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName); }
 		public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
