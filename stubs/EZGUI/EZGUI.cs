@@ -149,15 +149,15 @@ public class UIListItem : UIButton, IUIListObject
 public class UIListItemContainer : MonoBehaviour, IUIListObject
 {
 	[SerializeField] string m_text = "";
-	[NonSerialized] List<EZInputDelegate> inputDelegates = new List<EZInputDelegate>();
-	[NonSerialized] List<EZValueChangedDelegate> changeDelegates = new List<EZValueChangedDelegate>();
 
 	public object Data { get; set; }
 	public string Text { get { return m_text; } set { m_text = value; } }
 	public bool selected { get; set; }
 	public UIScrollList List { get; set; }
-	public void AddInputDelegate(EZInputDelegate del) { inputDelegates.Add(del); }
-	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegates.Add(del); }
+
+	// A container takes its input through the controls it holds.
+	public void AddInputDelegate(EZInputDelegate del) {}
+	public void AddValueChangedDelegate(EZValueChangedDelegate del) {}
 }
 
 public class UIScrollList : MonoBehaviour, IUIObject

@@ -57,16 +57,19 @@ namespace UnityEngine
 		{
 			loadingLevel = false;
 			Time.deltaTime = frameStep * Time.timeScale;
-			foreach (Component c in Live())
+			// What is live at the frame's start takes part in it; what is made during the frame
+			// starts in the next one.
+			List<Component> live = Live();
+			foreach (Component c in live)
 			{
-				if (!c.started && Enabled(c) && c.go.live)
+				if (!c.started && Enabled(c))
 				{
 					c.started = true;
 					Call(c, "Start");
 				}
 			}
-			Each("FixedUpdate");
-			Each("Update");
+			Each(live, "FixedUpdate");
+			Each(live, "Update");
 			foreach (Invocation i in invocations.ToList())
 			{
 				if (i.owner.destroyed) invocations.Remove(i);
@@ -82,8 +85,8 @@ namespace UnityEngine
 				if (r.owner == null || !r.owner.go.live) routines.Remove(r);
 				else if (r.Ready()) r.Step();
 			}
-			Each("LateUpdate");
-			Render();
+			Each(live, "LateUpdate");
+			Render(live);
 			foreach (Object o in doomed.ToList()) Remove(o);
 			doomed.Clear();
 			Time.time += Time.deltaTime;
@@ -91,9 +94,9 @@ namespace UnityEngine
 		}
 
 		// Each enabled camera renders: OnPostRender, then its image effects pass the image along.
-		static void Render()
+		static void Render(List<Component> live)
 		{
-			foreach (Camera cam in Live().OfType<Camera>().Where(c => c.enabled).ToList())
+			foreach (Camera cam in live.OfType<Camera>().Where(c => c.enabled && !c.destroyed))
 			{
 				List<Component> own = cam.go.components.Where(c => Enabled(c)).ToList();
 				foreach (Component c in own) Call(c, "OnPostRender");
@@ -113,9 +116,9 @@ namespace UnityEngine
 
 		static List<Component> Live() { return components.Where(c => c.awoken && !c.destroyed && c.go.live).ToList(); }
 
-		static void Each(string method)
+		static void Each(List<Component> live, string method)
 		{
-			foreach (Component c in Live())
+			foreach (Component c in live)
 				if (c.started && Enabled(c) && !c.destroyed) Call(c, method);
 		}
 
