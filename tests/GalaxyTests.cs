@@ -11,11 +11,6 @@ public class GalaxyTests
 	static Engine Engine { get { return App.Engine; } }
 	static UIScrollList Controls { get { return App.Find<ConfigurationArea>().parameterList; } }
 
-	static T Control<T>(string parameter) where T : ConfigurationParameterGUI
-	{
-		return Enumerable.Range(0, Controls.Count).Select(i => Controls.GetItem(i)).OfType<T>().First(c => c.label.Text == parameter);
-	}
-
 	static Component Part(DalleliaScene scene, string type, string name) { return Bundles.Part(scene, type, name); }
 
 	[Fact]
@@ -37,21 +32,21 @@ public class GalaxyTests
 		Renderer trail = App.All<Renderer>(scene.transform).First(r => r.name == "Trail");
 		foreach (string parameter in new[] { "Background Color", "Trail Color" })
 		{
-			UIButton quad = Control<ColorPickerGUI>(parameter)._listener;
+			UIButton quad = App.Control<ColorPickerGUI>(parameter)._listener;
 			App.Input(quad, POINTER_INFO.INPUT_EVENT.TAP, quad.transform.TransformPoint(new Vector3(quad.width / 2f, quad.height / 2f, 0f)));
 			Assert.NotNull(Engine.library.GetConfigurationParameter(Scene, parameter));
 		}
 		Assert.Equal(new Color(1f, 0f, 0f, 1f), background.sharedMaterial.GetColor("_Color"));
 		Assert.Equal(new Color(1f, 0f, 0f, 0.5f), trail.sharedMaterial.GetColor("_TintColor"));
 
-		App.Slide(Control<FloatRangeGUI>("Play Speed")._slider, 0.4f);
+		App.Slide(App.Control<FloatRangeGUI>("Play Speed")._slider, 0.4f);
 		Assert.Equal(0.001f + 4.999f * 0.4f, Time.timeScale, 4);
 		Time.timeScale = 1f;
 		Component blur = scene.sceneCamera.GetComponent(scene.GetType().Assembly.GetType("BlurEffect"));
-		App.Slide(Control<FloatRangeGUI>("Blur Amount")._slider, 0.8f / 1.1f);
+		App.Slide(App.Control<FloatRangeGUI>("Blur Amount")._slider, 0.8f / 1.1f);
 		Assert.Equal(3, (int)App.Get(blur, "iterations"));
 		Assert.Equal("0.8", Engine.library.GetConfigurationParameter(Scene, "Blur Amount"));
-		App.Slide(Control<FloatRangeGUI>("Blur Amount")._slider, 0f);
+		App.Slide(App.Control<FloatRangeGUI>("Blur Amount")._slider, 0f);
 		Assert.False(((Behaviour)blur).enabled);
 	}
 

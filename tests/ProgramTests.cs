@@ -99,7 +99,7 @@ public class ProgramTests
 		Scenes.registerPersistentNotification(SceneEvent.SceneUnloading, n => unloading.Add("unloading"));
 		GameObject leftover = new GameObject("left over from a scene");
 		ItemList list = App.Find<ItemList>();
-		ListItem corrupt = Enumerable.Range(0, list.Count).Select(i => (ListItem)list.GetItem(i)).First(t => (string)t.Data == "Corrupt");
+		ListItem corrupt = App.LibraryTile("Corrupt");
 
 		App.Tap(corrupt);
 		Assert.Equal(new[] { "unloading" }, unloading);

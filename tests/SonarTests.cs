@@ -17,11 +17,6 @@ public class SonarTests
 	static SceneManager Scenes { get { return (SceneManager)Engine.sceneManager; } }
 	static UIScrollList Controls { get { return App.Find<ConfigurationArea>().parameterList; } }
 
-	static T Control<T>(string parameter) where T : ConfigurationParameterGUI
-	{
-		return Enumerable.Range(0, Controls.Count).Select(i => Controls.GetItem(i)).OfType<T>().First(c => c.label.Text == parameter);
-	}
-
 	[Fact]
 	public void TheSceneLoadsFromItsAssemblyBytesAndRegistersItself()
 	{
@@ -55,7 +50,7 @@ public class SonarTests
 	public void MovingAControlChangesTheSceneAndIsSavedUnderItsName()
 	{
 		DalleliaScene scene = Bundles.Load(Bundles.SonarAmplitudes());
-		ColorPickerGUI background = Control<ColorPickerGUI>("Background Color");
+		ColorPickerGUI background = App.Control<ColorPickerGUI>("Background Color");
 		UIButton quad = background._listener;
 		App.Input(quad, POINTER_INFO.INPUT_EVENT.TAP, quad.transform.TransformPoint(new Vector3(0f, 0f, 0f)));
 		Color chosen = scene.sceneCamera.backgroundColor;
@@ -63,13 +58,13 @@ public class SonarTests
 		Assert.Equal(0.5f, chosen.a);
 		Assert.Contains("\"blue\":0.5", Engine.library.GetConfigurationParameter(Scene, "Background Color"));
 
-		App.Slide(Control<FloatRangeGUI>("Front Beat Intensity")._slider, 0.5f);
+		App.Slide(App.Control<FloatRangeGUI>("Front Beat Intensity")._slider, 0.5f);
 		float front = Bundles.Float(Bundles.Part(scene, "BeatScript", "Front Beat"), "flashIntensity");
 		Assert.Equal(0.01f + 1.99f * 0.5f, front, 4);
 		Assert.Equal(front * 3f / 4f, Bundles.Float(Bundles.Part(scene, "BeatScript", "Front Beat 2"), "flashIntensity"), 4);
 		Assert.Equal(front.ToString(), Engine.library.GetConfigurationParameter(Scene, "Front Beat Intensity"));
 
-		App.Slide(Control<FloatRangeGUI>("Play Speed")._slider, 0.2f);
+		App.Slide(App.Control<FloatRangeGUI>("Play Speed")._slider, 0.2f);
 		Assert.Equal(0.001f + 4.999f * 0.2f, Time.timeScale, 4);
 
 		// The reset button puts every parameter back to its default.
@@ -84,7 +79,7 @@ public class SonarTests
 	{
 		DalleliaScene scene = Bundles.Load(Bundles.SonarAmplitudes());
 		Component blur = scene.sceneCamera.GetComponent(scene.GetType().Assembly.GetType("BlurEffect"));
-		UISlider slider = Control<FloatRangeGUI>("Blur Amount")._slider;
+		UISlider slider = App.Control<FloatRangeGUI>("Blur Amount")._slider;
 		var bands = new Dictionary<float, int> { { 0.5f, 2 }, { 0.8f, 3 }, { 1.0f, 4 }, { 1.1f, 5 } };
 		foreach (KeyValuePair<float, int> band in bands)
 		{
@@ -170,8 +165,7 @@ public class SonarTests
 		Assert.True(App.Until(() => Engine.dalleliaCameraMaterial.GetColor("_Fade").r > 0.5f, 5f));
 		Assert.True(syphonServerPublishedFrames() > published);
 
-		ItemList library = App.Find<ItemList>();
-		App.Tap(Enumerable.Range(0, library.Count).Select(i => (ListItem)library.GetItem(i)).First(t => (string)t.Data == "Old"));
+		App.Tap(App.LibraryTile("Old"));
 		Assert.Equal(0f, syphon.fade);
 		App.Seconds(1.5f);
 	}
