@@ -34,6 +34,9 @@ public class SonarTests
 	public void ParametersShowAsControlsAndSavedValuesReachTheScene()
 	{
 		Engine.library.SetConfigurationParameter(Scene, "Front Beat Intensity", "2");
+		Engine.library.SetConfigurationParameter(Scene, "Camera Pan Position X", "-19");
+		Engine.library.SetConfigurationParameter(Scene, "Camera Pan Position Y", "-21");
+		Engine.library.SetConfigurationParameter(Scene, "Camera Zoom Level", "17");
 		DalleliaScene scene = Bundles.Load(Bundles.SonarAmplitudes());
 		Assert.Equal(10, Controls.Count);
 		Assert.Equal(6, Enumerable.Range(0, 10).Count(i => Controls.GetItem(i) is ColorPickerGUI));
@@ -43,6 +46,17 @@ public class SonarTests
 
 		Assert.Equal(2f, Bundles.Float(Bundles.Part(scene, "BeatScript", "Front Beat"), "flashIntensity"));
 		Assert.Equal(1.5f, Bundles.Float(Bundles.Part(scene, "BeatScript", "Front Beat 2"), "flashIntensity"));
+
+		// The camera eases to the saved pan and zoom; the reset button gives the default zoom and pan.
+		App.Seconds(5f);
+		Transform camera = scene.sceneCamera.transform;
+		Assert.Equal(new[] { -19f, -21f }, new[] { camera.position.x, camera.position.y }, (a, b) => Mathf.Abs(a - b) < 0.01f);
+		Assert.Equal(17f, scene.sceneCamera.orthographicSize, 2);
+		App.Tap(App.All<UIButton>(App.Find<ConfigurationArea>().transform).First(b => b.methodToInvoke == "ResetParameters"));
+		App.Seconds(5f);
+		Assert.Equal(new[] { 0f, 0f }, new[] { camera.position.x, camera.position.y }, (a, b) => Mathf.Abs(a - b) < 0.01f);
+		Assert.Equal(10f, scene.sceneCamera.orthographicSize, 2);
+		Assert.Equal("10", Engine.library.GetConfigurationParameter(Scene, "Camera Zoom Level"));
 		Engine.library.SetConfigurationParameter(Scene, "Front Beat Intensity", "1");
 	}
 

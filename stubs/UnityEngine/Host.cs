@@ -58,9 +58,9 @@ namespace UnityEngine
 			loadingLevel = false;
 			Time.deltaTime = frameStep * Time.timeScale;
 			// What is live at the frame's start takes part in it; what is made during the frame
-			// starts in the next one.
+			// starts in the next one. Of one frame's new components, those created last start first.
 			List<Component> live = Live();
-			foreach (Component c in live)
+			foreach (Component c in Enumerable.Reverse(live))
 			{
 				if (!c.started && Enabled(c))
 				{
