@@ -16,6 +16,10 @@ public class SonarTests
 	static ScreenManager Screens { get { return (ScreenManager)Engine.screenManager; } }
 	static SceneManager Scenes { get { return (SceneManager)Engine.sceneManager; } }
 	static UIScrollList Controls { get { return App.Find<ConfigurationArea>().parameterList; } }
+	static UIButton ResetButton
+	{
+		get { return App.All<UIButton>(App.Find<ConfigurationArea>().transform).First(b => b.methodToInvoke == "ResetParameters"); }
+	}
 
 	[Fact]
 	public void TheSceneLoadsFromItsAssemblyBytesAndRegistersItself()
@@ -50,11 +54,11 @@ public class SonarTests
 		// The camera eases to the saved pan and zoom; the reset button gives the default zoom and pan.
 		App.Seconds(5f);
 		Transform camera = scene.sceneCamera.transform;
-		Assert.Equal(new[] { -19f, -21f }, new[] { camera.position.x, camera.position.y }, (a, b) => Mathf.Abs(a - b) < 0.01f);
+		Assert.True((camera.position - new Vector3(-19f, -21f, -21.283f)).magnitude < 0.01f);
 		Assert.Equal(17f, scene.sceneCamera.orthographicSize, 2);
-		App.Tap(App.All<UIButton>(App.Find<ConfigurationArea>().transform).First(b => b.methodToInvoke == "ResetParameters"));
+		App.Tap(ResetButton);
 		App.Seconds(5f);
-		Assert.Equal(new[] { 0f, 0f }, new[] { camera.position.x, camera.position.y }, (a, b) => Mathf.Abs(a - b) < 0.01f);
+		Assert.True((camera.position - new Vector3(0f, 0f, -21.283f)).magnitude < 0.01f);
 		Assert.Equal(10f, scene.sceneCamera.orthographicSize, 2);
 		Assert.Equal("10", Engine.library.GetConfigurationParameter(Scene, "Camera Zoom Level"));
 		Engine.library.SetConfigurationParameter(Scene, "Front Beat Intensity", "1");
@@ -82,7 +86,7 @@ public class SonarTests
 		Assert.Equal(0.001f + 4.999f * 0.2f, Time.timeScale, 4);
 
 		// The reset button puts every parameter back to its default.
-		App.Tap(App.All<UIButton>(App.Find<ConfigurationArea>().transform).First(b => b.methodToInvoke == "ResetParameters"));
+		App.Tap(ResetButton);
 		Assert.Equal(1f, Time.timeScale, 4);
 		Assert.Equal(1f, Bundles.Float(Bundles.Part(scene, "BeatScript", "Front Beat"), "flashIntensity"), 4);
 		Assert.Equal(new Color(0f, 0f, 0.1f, 0.5f), scene.sceneCamera.backgroundColor);
