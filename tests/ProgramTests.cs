@@ -51,7 +51,7 @@ public class ProgramTests
 	public void QuittingCancelsTheFirstQuitThenSavesCleansUpAndEnds()
 	{
 		Engine.library.SetConfigurationParameter("Quit Scene", "Quit Parameter", "on quit");
-		App.Tap(App.Find<ExternalDisplayButton>().turnOffButton);
+		App.Tap(App.Find<ExternalDisplayButton>().turnOnButton);
 		Assert.True(DalleliaViewerController.isShowing());
 
 		Application.Quit();
@@ -150,6 +150,9 @@ public class ProgramTests
 		list.AddResolution("640x480");
 		Assert.Equal(9, list.Count);
 
+		// A camera that already carries a Syphon frame keeps it, and the frame follows the resolution.
+		SyphonFrame frame = new GameObject("Camera With Syphon").AddComponent<Camera>().gameObject.AddComponent<SyphonFrame>();
+		Screens.currentCamera = frame.GetComponent<Camera>();
 		List<ResolutionType> fired = new List<ResolutionType>();
 		Scenes.registerPersistentNotification(ResolutionChangedEvent.ResolutionChanged, n => fired.Add(((ResolutionChangedEvent)n).resolution));
 		ResolutionSelectionOptionItem wide = Enumerable.Range(0, 9).Select(i => (ResolutionSelectionOptionItem)list.GetItem(i)).First(i => i.Label.Text == "1280x720");
@@ -160,6 +163,8 @@ public class ProgramTests
 		Assert.Equal("1280x720", App.Find<ResolutionSelectionLabel>().Text);
 		Assert.Equal(720, Engine.liveViewMaterial.GetTexture("_DalleliaRenderTex").height);
 		Assert.Equal(10f * 720f / 1280f, Engine.livePreviewCanvas.transform.localScale.y, 4);
+		Assert.Equal(1280, frame.syphonRT.width);
+		Screens.currentCamera = null;
 		Screens.Save();
 		Assert.Contains("Resolution/ScreenWidth\t1280", File.ReadAllText(Host.prefsFile));
 
@@ -260,16 +265,17 @@ public class ProgramTests
 	public void TheExternalDisplayOpensAndClosesAndItsButtonsSwap()
 	{
 		ExternalDisplayButton external = App.Find<ExternalDisplayButton>();
-		App.Tap(external.turnOffButton);
-		App.Frames(1);
-		Assert.True(DalleliaViewerController.isShowing());
-		Assert.True(external.turnOffButton.IsHidden());
-		Assert.False(external.turnOnButton.IsHidden());
-
 		App.Tap(external.turnOnButton);
 		App.Frames(1);
-		Assert.False(DalleliaViewerController.isShowing());
+		Assert.True(DalleliaViewerController.isShowing());
+		Assert.True(external.turnOnButton.IsHidden());
 		Assert.False(external.turnOffButton.IsHidden());
+
+		App.Tap(external.turnOffButton);
+		App.Frames(1);
+		Assert.False(DalleliaViewerController.isShowing());
+		Assert.False(external.turnOnButton.IsHidden());
+		Assert.True(external.turnOffButton.IsHidden());
 	}
 
 	[Fact]

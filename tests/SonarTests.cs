@@ -144,17 +144,20 @@ public class SonarTests
 		InstrumentEventRoleHandler rhythm = Engine.roleManager.FetchHandler("Rhythm 1 Role");
 		rhythm.OnConnect.Add(e => events.Add("connect " + e.InstrumentRole.Name));
 		rhythm.OnDisconnect.Add(e => events.Add("disconnect " + e.InstrumentRole.Name));
+		InstrumentEventDelegate first = null;
+		first = e => { events.Add("first connect"); rhythm.OnConnect.Remove(first); };
+		rhythm.OnConnect.Add(first);
 		App.Remotes("1 00:00:00:00:00:01 A 0 0 0 0 0 0 0.5");
 		App.Assign(0, 1);
 		Material down = (Material)App.Get(Bundles.Part(scene, "BeatScript", "Front Beat 2"), "flashMaterial");
 		Material up = (Material)App.Get(Bundles.Part(scene, "BeatScript", "Back Beat Flash"), "flashMaterial");
 		Assert.True(App.Until(() => down.GetColor("_TintColor").a > 0.7f, 5f));
-		Assert.Equal(new[] { "connect Rhythm 1 Role" }, events);
+		Assert.Equal(new[] { "connect Rhythm 1 Role", "first connect" }, events);
 		App.Remotes("1 00:00:00:00:00:01 none 0 0 0 0 0 0 0.5");
 		Assert.True(App.Until(() => up.GetColor("_TintColor").a > 1.9f, 5f));
 		App.Remotes();
 		App.Frames(2);
-		Assert.Equal(new[] { "connect Rhythm 1 Role", "disconnect Rhythm 1 Role" }, events);
+		Assert.Equal(new[] { "connect Rhythm 1 Role", "first connect", "disconnect Rhythm 1 Role" }, events);
 
 		// On the camera role the d-pad pans within the bounds, and plus and minus zoom within 4 to 20.
 		App.Remotes("1 00:00:00:00:00:01 Right,Plus 0 0 0 0 0 0 0.5");
@@ -198,7 +201,7 @@ public class SonarTests
 		Assert.True(scene == null);
 		Assert.Equal(0, Controls.Count);
 		Assert.Equal(0, App.Find<SceneTimeline>().Count);
-		Assert.All(App.Find<RoleManager>().roleGUIs, list => Assert.Equal(0, list.Count));
+		Assert.All(App.Find<RoleManager>().roleGUIs, list => { Assert.Equal(0, list.Count); Assert.Empty(list.behaviors); });
 		Assert.Equal("", App.Find<SceneTimeline>().label.spriteText.Text);
 
 		Screens.SetScreenResolution(Screens.screenResolution);

@@ -51,7 +51,7 @@ public class EnumGUIComponent : ConfigurationParameterGUI
             {
                 child.Selected = true;
             }
-            else
+            else if (child != null)
             {
                 child.Selected = false;
             }

@@ -7,10 +7,11 @@ public class ExternalDisplayButton : MonoBehaviour {
 	public UIButton turnOffButton;
 	
 	/// <summary>
-	/// Initialized from the viewer state; Update flips it whenever the viewer's state differs, then
-	/// swaps which button is visible.
+	/// Initialized from the viewer state on macOS, where the viewer plugin is; Update flips it
+	/// whenever the viewer's state differs, then swaps which button is visible.
 	/// </summary>
-	public bool isShowing = DalleliaViewerController.isShowing();
+	public bool isShowing = (Application.platform == RuntimePlatform.OSXEditor ||
+		Application.platform == RuntimePlatform.OSXPlayer) && DalleliaViewerController.isShowing();
 	
 	// Update is called once per frame
 	public void Update () {
@@ -24,7 +25,7 @@ public class ExternalDisplayButton : MonoBehaviour {
             {
                 isShowing = !isShowing;
             
-                if (isShowing)
+                if (!isShowing)
                 {
                     // The newly shown button copies the outgoing button's control state so the
                     // swap does not visibly reset hover or press state.

@@ -29,10 +29,11 @@ public class InstrumentEventDelegateStackImplementation : SelraRex.InstrumentEve
         return _delegates.Contains( del );
     }
     
-    // Fires every registered delegate with the event that is passed in.
+    // Fires every delegate registered when the event is passed in; a copy of the set is walked, so
+    // a delegate may add or remove delegates while it runs.
     public void Fire( SelraRex.InstrumentEvent e )
     {
-        foreach( SelraRex.InstrumentEventDelegate del in _delegates )
+        foreach( SelraRex.InstrumentEventDelegate del in new List<SelraRex.InstrumentEventDelegate>( _delegates ) )
         {
             try {
                 del( e );

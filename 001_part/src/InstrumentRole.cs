@@ -36,6 +36,7 @@ public class InstrumentRole : UIScrollList
             // role twice rebuilds the list rather than duplicating it.
             while (Count > 0)
                 RemoveItem(0, true); // clean slate!
+            behaviors.Clear();
 
             _role = value;
 			
@@ -93,9 +94,8 @@ public class InstrumentRole : UIScrollList
                         if (behavior == null) {
                             Debug.LogError("Instrument Behavior Prefab not set up properly");
                         } else {
-                            // Items are added to the set but never removed from it here, so
-                            // entries from earlier roles stay in it after RemoveItem clears the
-                            // list.
+                            // The set is emptied with the list above, so it holds this role's
+                            // behaviors only.
                             behaviors.Add(behavior);
                             behavior.Actor = behavior_meta.Actor;
                             if (behavior is InstrumentBehaviorCustom && behavior_meta is InstrumentCustomBehaviorMeta) {

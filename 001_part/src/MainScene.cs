@@ -237,9 +237,9 @@ public static class MainScene
 		displays.ThreeDisplays = Button<DualButton>(displays.gameObject, "Three", displays, "ThreeDisplaysClicked");
 
 		ExternalDisplayButton external = Add<ExternalDisplayButton>(root, "External Display");
-		external.turnOnButton = Button<UIButton>(external.gameObject, "Showing", external, "DisableDisplay");
-		external.turnOffButton = Button<UIButton>(external.gameObject, "Not Showing", external, "EnableDisplay");
-		external.turnOnButton.Hide(true);
+		external.turnOnButton = Button<UIButton>(external.gameObject, "Turn On", external, "EnableDisplay");
+		external.turnOffButton = Button<UIButton>(external.gameObject, "Turn Off", external, "DisableDisplay");
+		external.turnOffButton.Hide(true);
 
 		RegisterButton register = Add<RegisterButton>(root, "Register");
 		register.scriptWithMethodToInvoke = register;

@@ -74,8 +74,12 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
   /// </summary>
   protected void ResetRenderTexture()
   {
-    // A new texture is made on every resolution change; the camera target, preview material and
-    // Syphon are all repointed below so none keeps drawing into the old one.
+    // A new texture is made on every resolution change and the old one destroyed; the camera
+    // target, preview material and Syphon are all repointed below so none keeps drawing into it.
+    if(renderTexture != null)
+    {
+      GameObject.Destroy(renderTexture);
+    }
     renderTexture = new RenderTexture(_resolution.width, _resolution.height, 24, RenderTextureFormat.ARGB32);
     renderTexture.filterMode = FilterMode.Point;
     renderTexture.isPowerOfTwo = false;
@@ -239,9 +243,9 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
         {
           _currentSceneCamera.targetTexture = renderTexture;
           
-          // If the new camera already has a Syphon component, the syphon field is left as it was
-          // after the old camera was cleared.
-          if(_currentSceneCamera.gameObject.GetComponent<SyphonFrame>() == null)
+          // A Syphon component the new camera already has is kept; otherwise one is added.
+          syphon = _currentSceneCamera.gameObject.GetComponent<SyphonFrame>();
+          if(syphon == null)
           {
             syphon = _currentSceneCamera.gameObject.AddComponent<SyphonFrame>();
             syphon.material = dalleliaCameraMaterial;
