@@ -117,6 +117,9 @@ public class GalaxyTests
 		App.Remotes("1 00:00:00:00:00:01 none 0 0 0 0 0 0 0.5");
 		App.Frames(3);
 		Assert.InRange(Bundles.Float(trails, "spread"), 144f, 149f);
+		App.Remotes("1 00:00:00:00:00:01 A 0 0 0 0 0 0 0.5");
+		App.Frames(3);
+		Assert.InRange(Bundles.Float(trails, "spread"), 144f, 150f);
 		App.Remotes();
 		App.Frames(2);
 		Assert.Equal(100f, Bundles.Float(trails, "spread"));

@@ -114,7 +114,7 @@ public class GalaxyTrails : MonoBehaviour {
 			
 			if(btnPushed.Pushed)
 			{
-				spread = 1.5f;
+				spread = Mathf.Clamp(spread + 1.5f, 50, 150);
 			}
 		}else
 		{
