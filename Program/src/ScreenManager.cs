@@ -195,8 +195,8 @@ public class ScreenManager : SelraRex.ScreenManagerInterface
   public void SetInitialResolution()
   {
     // Defaults used when no saved size exists; width and height are only read as a pair.
-    int width = 1024;
-    int height = 768;
+    int width = ResolutionType.DEFAULT_WIDTH;
+    int height = ResolutionType.DEFAULT_HEIGHT;
     _numberOfScreensWide = 1;
     if(PlayerPrefs.HasKey(PLAYER_PREFS_RESOLUTION_SCREEN_WIDTH) &&
        PlayerPrefs.HasKey(PLAYER_PREFS_RESOLUTION_SCREEN_HEIGHT))

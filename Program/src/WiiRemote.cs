@@ -554,7 +554,7 @@ public class WiiRemote
 
       // The offset updates only after more than 5 seconds still and over 100 readings, and then
       // keeps refining while the remote stays still.
-      if (Time.time - (float)_timeHeldStill > 5.0f && _numReadings > 100) {
+      if (Time.time - _timeHeldStill > 5.0f && _numReadings > 100) {
         _errorGyroPitch = _totalGyroPitch / _numReadings;
         _errorGyroRoll = _totalGyroRoll / _numReadings;
         _errorGyroYaw = _totalGyroYaw / _numReadings;

@@ -8,10 +8,7 @@ namespace SelraRex
 		public const int DEFAULT_HEIGHT = 768;
 		protected int _width;
 		protected int _height;
-		/// <summary>
-		/// Duplicates the default constants; the two must be kept in step by hand.
-		/// </summary>
-		protected static ResolutionType _defaultResolution = new ResolutionType(1024, 768);
+		protected static ResolutionType _defaultResolution = new ResolutionType(DEFAULT_WIDTH, DEFAULT_HEIGHT);
 		
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SelraRex.ResolutionType"/> class.
